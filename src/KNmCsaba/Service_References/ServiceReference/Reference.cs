@@ -19,6 +19,7 @@ namespace KNmCsabaBD.ServiceReference {
         object AS_DataRequest(string ProviderName, object[] Data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://kactus/IKNmCsabaWCF/AS_GetProviderNames", ReplyAction="http://kactus/IKNmCsabaWCF/AS_GetProviderNamesResponse")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(object[]))]
         object AS_GetProviderNames();
 
         [System.ServiceModel.OperationContractAttribute(Action="http://kactus/IKNmCsabaWCF/AS_GetParams", ReplyAction="http://kactus/IKNmCsabaWCF/AS_GetParamsResponse")]
