@@ -56,8 +56,9 @@ namespace KNmCsaba.Tests
 
 			servidor.Detener();
 			AppServerClient sinServidor = Conectar(servidor, false);
-			Assert.Equal(0, sinServidor.ProgramLogin(new object[] { "ana", "clave" }, out datos, out error));
+			Assert.Equal(1, sinServidor.ProgramLogin(new object[] { "ana", "clave" }, out datos, out error));
 			Assert.NotEmpty(error);
+			Assert.Contains("localhost:" + servidor.Puerto, Assert.Throws<COMException>(() => sinServidor.AS_GetProviderNames()).Message);
 		}
 
 		[Fact]
