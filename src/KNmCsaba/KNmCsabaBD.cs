@@ -13,7 +13,7 @@ namespace KNmCsabaBD
 	public interface IAppServerClient
 	{
 
-		void Set_Appserver(string valueA, string valueB);
+		void Set_Appserver(string pStServidor, string pStServicio);
 
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
 
@@ -47,8 +47,8 @@ namespace KNmCsabaBD
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_servidor;
+        private string g_servicio;
         string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
 		#region IAppServer
@@ -106,7 +106,7 @@ namespace KNmCsabaBD
 
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_servidor, g_servicio);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
@@ -636,14 +636,14 @@ namespace KNmCsabaBD
 			#endregion
 		}
 
-		public void Set_Appserver(string valueA, string valueB)
+		public void Set_Appserver(string pStServidor, string pStServicio)
 		{
 			#region Función asignada
 
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_servidor = pStServidor;
+            g_servicio = pStServicio;
 
-            com = new ServiceWrapper<IAppServerWcf>(valueA, valueB).Channel;
+            com = new ServiceWrapper<IAppServerWcf>(pStServidor, pStServicio).Channel;
 
 			#endregion
 		}
